@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class NextLevel2 : MonoBehaviour
+{
+    public int level;
+
+    public NextLevel2()
+    {
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        print(GameObject.FindGameObjectsWithTag("Enemy").Length);
+        // Zero tagged enemies loads "Demo 3".
+        if (GameObject.FindGameObjectsWithTag("Enemy").Length == 0)
+            Application.LoadLevel("Demo 3");
+        var admobFullObject = GameObject.Find("AdmobFullScreenObject");
+        // Runs every frame, so showAdmob is sent each Update; Find returning null when the object
+        // is absent makes this throw.
+        admobFullObject.SendMessage("showAdmob");
+    }
+
+    public virtual void Main()
+    {
+    }
+}

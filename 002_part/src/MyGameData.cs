@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MyGameData{
+	
+	public static void AddCoins(int amount){
+		
+	}
+	
+}
