@@ -21,9 +21,9 @@ public class NextLevel2 : MonoBehaviour
         if (GameObject.FindGameObjectsWithTag("Enemy").Length == 0)
             Application.LoadLevel("Demo 3");
         var admobFullObject = GameObject.Find("AdmobFullScreenObject");
-        // Runs every frame, so showAdmob is sent each Update; Find returning null when the object
+        // Runs every frame, so ShowAdmob is sent each Update; Find returning null when the object
         // is absent makes this throw.
-        admobFullObject.SendMessage("showAdmob");
+        admobFullObject.SendMessage("ShowAdmob");
     }
 
     public virtual void Main()

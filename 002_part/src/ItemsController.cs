@@ -38,6 +38,7 @@ public class ItemsController : MonoBehaviour
     private GameObject[] Zombies;
     private Enemy[] ZombieEnemy;
     protected vp_FPCamera m_camera = null; 
+    private sniper m_sniper;
 	
 
     private float ZoomFov;
@@ -53,6 +54,8 @@ public class ItemsController : MonoBehaviour
         RadarAmount = PlayerPrefs.GetInt("Radars");
         ArmorAmount = PlayerPrefs.GetInt("Armors");
         m_camera = FindObjectOfType(typeof(vp_FPCamera)) as vp_FPCamera;
+        m_sniper = FindObjectOfType(typeof(sniper)) as sniper;
+        ZoomFov = m_sniper.FieldOfViewSetting;
 	}
     // Use this for initialization
     void Start()
@@ -240,7 +243,7 @@ public class ItemsController : MonoBehaviour
 
 	/// <summary>
 	/// Cycles the zoom 9 → 7 → 5 → 9 based on the camera's current FOV; any other FOV leaves
-	/// ZoomFov unchanged.
+	/// ZoomFov unchanged. ZoomFov becomes the sniper's FieldOfViewSetting, the view used while zoomed.
 	/// </summary>
 	public void ZoomChange()
 	{
@@ -258,6 +261,7 @@ public class ItemsController : MonoBehaviour
         {
 		   ZoomFov = 9;
 		}
+		m_sniper.FieldOfViewSetting = ZoomFov;
 	
        
 	}
