@@ -94,6 +94,7 @@ namespace UnityEngine
 				Component k = c is Transform ? go.transform : (Component)c.MemberwiseClone();
 				k.gameObject = go;
 				if (k is Behaviour b) { b.awoken = false; b.started = false; }
+				if (k is MonoBehaviour mb) mb.coroutines = new List<Coroutine>();
 				if (!(k is Transform)) go.components.Add(k);
 				map[c] = k;
 			}
@@ -623,7 +624,7 @@ namespace UnityEngine
 			try { builders[name](); }
 			finally { building = false; }
 			foreach (GameObject go in objects.ToArray())
-				if (go.transform.parent == null) Activate(go);
+				if (go.transform.parent == null && !go.kept) Activate(go);
 			op.isDone = true;
 		}
 
