@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public static class GoogleAnalytics {
+	// Host and tests only: whether tracking has started.
 	public static bool IsTracking;
 	private static GoogleAnalyticsClient _client;
 
@@ -20,6 +21,7 @@ public static class GoogleAnalytics {
 }
 
 public class GoogleAnalyticsClient {
+	// Host and tests only: the hits sent.
 	public List<string> Hits = new List<string>();
 
 	public void SendEventHit(string category, string action, string label, int value) {

@@ -172,6 +172,7 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 // ---- Ads ----
 
 public class UM_AdManager : SA_Singleton<UM_AdManager> {
+	// Host and tests only: whether ads were initialised, and how many interstitials were asked for.
 	public bool IsInited;
 	public int InterstitialCount;
 
@@ -223,6 +224,7 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection> {
 		dispatch("player_connected");
 	}
 
+	// Signing out, as the services' own app would (the host: `call GooglePlayConnection disconnect`).
 	public void disconnect() {
 		if (state != GPConnectionState.STATE_CONNECTED) return;
 		state = GPConnectionState.STATE_DISCONNECTED;
@@ -236,6 +238,7 @@ public class UM_GameServiceManager : SA_Singleton<UM_GameServiceManager> {
 	public static event Action OnPlayerConnected;
 	public static event Action OnPlayerDisconnected;
 
+	// Host and tests only: each leaderboard's best score, and the unlocked achievements.
 	public Dictionary<string, long> Scores = new Dictionary<string, long>();
 	public List<string> Achievements = new List<string>();
 
@@ -400,7 +403,7 @@ public class AndroidDialog : MonoBehaviour {
 		return dialog;
 	}
 
-	// The player's tap on one of the buttons.
+	// The player's tap on one of the buttons (the host: `call AndroidDialog Answer YES`).
 	public void Answer(AndroidDialogResult result) {
 		SA_Events.Raise(OnComplete, result);
 		Destroy(gameObject);

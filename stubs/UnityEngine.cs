@@ -123,7 +123,6 @@ namespace UnityEngine
 			if (inScene) Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy
 		{
@@ -488,7 +487,7 @@ namespace UnityEngine
 	{
 		/// <summary>Seconds that one frame advances at time scale 1.</summary>
 		public static float FixedStep = 0.1f;
-		public static int FrameCount { get; private set; }
+		static int FrameCount;
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Object> pendingDestroys = new List<Object>();
