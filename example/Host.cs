@@ -82,11 +82,17 @@ public static class Host
 		if (type.IsEnum) return Enum.Parse(type, text);
 		if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 		{
-			GameObject go = Engine.Objects.OrderBy(o => !o.activeInHierarchy).FirstOrDefault(o => o.name == text);
+			GameObject go = Named(text);
 			if (go == null || type == typeof(GameObject)) return go;
 			return go.GetComponent(type);
 		}
 		return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+	}
+
+	// An object by name, an active one first: arguments and `show` may name inactive panels.
+	static GameObject Named(string name)
+	{
+		return Engine.Objects.OrderBy(o => !o.activeInHierarchy).FirstOrDefault(o => o.name == name);
 	}
 
 	static void ShowLabels()
@@ -98,7 +104,7 @@ public static class Host
 
 	static void ShowObject(string name)
 	{
-		GameObject go = Engine.Objects.OrderBy(o => !o.activeInHierarchy).FirstOrDefault(o => o.name == name);
+		GameObject go = Named(name);
 		if (go == null) { Console.WriteLine("no object " + name); return; }
 		Console.WriteLine(name + (go.activeInHierarchy ? "" : " (inactive)") + " at " + go.transform.position);
 		foreach (Component c in go.GetComponents<Component>().Where(c => !(c is Transform)))
