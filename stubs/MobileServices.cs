@@ -162,10 +162,11 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	}
 
 	// Tests only: a purchase paid outside the stand-in; it is recorded and reported as the store would.
-	public void MarkPurchased(string sku) {
+	// Static, so that the host's call, which reaches instance methods only, cannot mark one bought.
+	public static void MarkPurchased(string sku) {
 		GooglePurchaseTemplate bought = new GooglePurchaseTemplate { SKU = sku, state = GooglePurchaseState.PURCHASED };
-		inventory.purchases.Add(bought);
-		dispatch("on_product_purchased", new BillingResult(0, "Purchase successful", bought));
+		instance.inventory.purchases.Add(bought);
+		instance.dispatch("on_product_purchased", new BillingResult(0, "Purchase successful", bought));
 	}
 }
 

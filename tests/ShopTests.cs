@@ -113,7 +113,7 @@ public class ShopTests : GameTest
 		Do("call MainMenu BuyWithCash");
 		Assert.Contains("[popup] Product Purchase Failed", Screen.ToString());
 		Assert.False(PlayerPrefs.HasKey("AS50Stats"));
-		Billing.MarkPurchased("as50");
+		AndroidInAppPurchaseManager.MarkPurchased("as50");
 		Assert.False(Billing.inventory.IsProductPurchased("as50"));
 		Assert.Equal(1, PlayerPrefs.GetInt("AS50Stats"));
 		Do("call MainMenu HideBuy BuyDialog BuyDialog");
@@ -128,7 +128,7 @@ public class ShopTests : GameTest
 		Billing.SetPrice("as50", "$1.99");
 		Billing.SetPrice("bundle_2", "$3.99");
 		Billing.SetPrice("svd", "$2.49");
-		Billing.MarkPurchased("svd");
+		AndroidInAppPurchaseManager.MarkPurchased("svd");
 		Load("MainMenu", 1);
 		Assert.Equal(9, Billing.inventory.products.Count);
 		Assert.False(Billing.inventory.IsProductPurchased("svd"));
