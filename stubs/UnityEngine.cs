@@ -476,7 +476,7 @@ namespace UnityEngine
 
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
-			Engine.RequestLoad(name);
+			Engine.RequestLoad(name, 1);
 			return Engine.pendingLoadOperation;
 		}
 	}
@@ -498,6 +498,7 @@ namespace UnityEngine
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		internal static string scene, pendingLoad;
 		internal static AsyncOperation pendingLoadOperation;
+		static int pendingLoadWait; // frame ends that pass before the pending load comes in
 		internal static bool building;
 		static double time;
 
@@ -595,7 +596,9 @@ namespace UnityEngine
 			if (co.waitFor is WaitForSeconds) co.resumeAt = time + ((WaitForSeconds)co.waitFor).seconds;
 		}
 
-		internal static void RequestLoad(string name)
+		/// <summary>A load comes in at the next frame's end, an asynchronous one (wait 1) at the end
+		/// after that, so that the scene that asked is played for one more frame.</summary>
+		internal static void RequestLoad(string name, int wait = 0)
 		{
 			if (!builders.ContainsKey(name))
 			{
@@ -603,6 +606,7 @@ namespace UnityEngine
 				return;
 			}
 			pendingLoad = name;
+			pendingLoadWait = wait;
 			pendingLoadOperation = new AsyncOperation();
 		}
 
@@ -611,7 +615,7 @@ namespace UnityEngine
 			foreach (Object o in pendingDestroys.ToArray()) DestroyNow(o);
 			pendingDestroys.Clear();
 			coroutines.RemoveAll(co => co.done || co.owner.destroyed);
-			if (pendingLoad == null) return;
+			if (pendingLoad == null || pendingLoadWait-- > 0) return;
 			string name = pendingLoad;
 			AsyncOperation op = pendingLoadOperation;
 			pendingLoad = null;

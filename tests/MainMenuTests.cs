@@ -131,6 +131,8 @@ public class MainMenuTests : GameTest
 		Do("frames 1");
 		Assert.Contains(background.sprite2D, loading.RandomSprite);
 		Assert.Contains(tip.text, loading.RandomText);
+		Assert.Equal("LoadingScreen", Application.loadedLevelName);
+		Do("frames 1");
 		Assert.Equal("Scene 2", Application.loadedLevelName);
 	}
 }

@@ -15,7 +15,7 @@ public class StartScreenTests : GameTest
 		Assert.Equal("Tap The Screen To Start", Label("ScreenStatus"));
 		Assert.Equal(1, Count("[popup] Login: Player Connected"));
 		Assert.True(GoogleAnalytics.IsTracking);
-		Do("call StartScreen ScreenIsTapped", "frames 1");
+		Do("call StartScreen ScreenIsTapped", "frames 2");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 
