@@ -225,7 +225,7 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection> {
 		dispatch("player_connected");
 	}
 
-	// Signing out, as the services' own app would (the host: `call GooglePlayConnection disconnect`).
+	// Signing out: the game services' connect button while connected.
 	public void disconnect() {
 		if (state != GPConnectionState.STATE_CONNECTED) return;
 		state = GPConnectionState.STATE_DISCONNECTED;

@@ -111,7 +111,7 @@ public class MissionTests : GameTest
 		Do("frames 5");
 		Assert.Null(Crosshair);
 		Assert.Equal(690, PlayerPrefs.GetInt("Coins"));
-		Assert.True(Ads > 0);
+		Assert.Equal(1, Ads);
 	}
 
 	[Fact]

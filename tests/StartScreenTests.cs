@@ -30,7 +30,7 @@ public class StartScreenTests : GameTest
 		Assert.True(Get<DefaultPreviewButton>("SaveGameButton").enabled);
 		Assert.Equal(System.Environment.UserName, Label("PlayerLabel"));
 		Assert.Contains("[status] ConnectionResul:  RESULT_OK", Screen.ToString());
-		Do("call GooglePlayConnection disconnect", "frames 1");
+		Do("call GameServices ConncetButtonPress", "frames 1");
 		Assert.Equal("Connect", Label("ConnectLabel"));
 		Assert.False(Get<DefaultPreviewButton>("LoadGamesButton").enabled);
 		Assert.Equal("Player Disconnected", Label("PlayerLabel"));

@@ -153,8 +153,9 @@ public class InGameLevelManager : MonoBehaviour
         zombieCounter.zombieCount = zombieCounter.Zombies.Length;
         zombieCounter.ZombieCountLabel.text = "Zombie Left : " + zombieCounter.zombieCount + " / " + zombieCounter.startZombieCount;
         // The mission is won once no object tagged "Enemy" is left, whether it was killed or
-        // removed any other way.
-        if (zombieCounter.zombieCount == 0)
+        // removed any other way, and only while the game has not ended: Update keeps running at
+        // time scale 0, and the win is handled once.
+        if (zombieCounter.zombieCount == 0 && sniper.isGameEnds == false)
         {
             sniper.isGameEnds = true;
             controlpanel.SetActive(false);

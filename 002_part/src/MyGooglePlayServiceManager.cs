@@ -45,18 +45,20 @@ public class MyGooglePlayServiceManager : MonoBehaviour{
 			SA_Singleton<GooglePlayConnection>.instance.removeEventListener ("connection_result_received", OnConnectionResult);
 		}
 
-		if(SA_Singleton<GooglePlaySavedGamesManager>.HasInstance) {
-			GooglePlaySavedGamesManager.ActionNewGameSaveRequest -= ActionNewGameSaveRequest;
-			GooglePlaySavedGamesManager.ActionGameSaveLoaded -= ActionGameSaveLoaded;
-			GooglePlaySavedGamesManager.ActionConflict -= ActionConflict;
-		}
+		GooglePlaySavedGamesManager.ActionNewGameSaveRequest -= ActionNewGameSaveRequest;
+		GooglePlaySavedGamesManager.ActionGameSaveLoaded -= ActionGameSaveLoaded;
+		GooglePlaySavedGamesManager.ActionConflict -= ActionConflict;
 	
 		
 	}
 	
 	
 	public void ConncetButtonPress() {
-		SA_Singleton<GooglePlayConnection>.instance.connect();
+		if(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) {
+			SA_Singleton<GooglePlayConnection>.instance.disconnect();
+		} else {
+			SA_Singleton<GooglePlayConnection>.instance.connect();
+		}
 	}
 	
 	
@@ -130,7 +132,7 @@ public class MyGooglePlayServiceManager : MonoBehaviour{
 			}
 		
 		} else {
-
+			SA_StatusBar.text = "Saved Games Load Failed: " + res.message;
 		}
 	}
 

@@ -21,11 +21,16 @@ public class StartScreen : BaseIOSFeaturePreview {
 		}
 		GoogleAnalytics.StartTracking ();
 	}
+	void OnDestroy () {
+		UM_GameServiceManager.OnPlayerConnected -=OnPlayerConnected;
+		UM_GameServiceManager.OnPlayerDisconnected -=OnPlayerDisconnected;
+	}
 	// Update is called once per frame
 	void Update () {
 	}
 
 	public void ScreenIsTapped(){
+		ScreenButton.enabled = false;
 		StartCoroutine ("loadLevel");
 	}
 	private IEnumerator loadLevel(){

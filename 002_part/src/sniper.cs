@@ -73,6 +73,10 @@ public class sniper : MonoBehaviour {
 		}
 
 	}
+	void OnDestroy(){
+		InGameLevelManager.OnWins -=DisableCrosshair;
+		vp_UFPSMobileDemo.OnPauses -=DisableCrosshair;
+	}
 	public void DisableCrosshair(){
 		m_crosshair.m_ImageCrosshair = null;
 	}

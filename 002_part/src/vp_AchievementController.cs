@@ -72,9 +72,9 @@ public class AchievementController : MonoBehaviour {
             if (GlobalZombieKilled >= globalAchievement[i].AchievementRequirement)
             {
                 Debug.Log("masukAchievement");
-                // Contains is a substring test: a name counts as unlocked if it appears anywhere
-                // in the record. Each name is therefore rewarded at most once across sessions.
-                if (UdahUnlock.Contains(globalAchievement[i].AchievementName) == false)
+                // A name counts as unlocked if it stands whole, between two '#', in the record.
+                // Each name is therefore rewarded at most once across sessions.
+                if (UdahUnlock.Contains("#" + globalAchievement[i].AchievementName + "#") == false)
                 {
                     UdahUnlock += globalAchievement[i].AchievementName + "#";
                     // The record is saved right after each unlock, before the coin reward is paid.
@@ -99,7 +99,7 @@ public class AchievementController : MonoBehaviour {
         for (int j = 0; j < headshotAchievement.Length; j++)
         {
             if (HeadshotCount >= headshotAchievement[j].AchievementRequirement)
-                if (UdahUnlock.Contains(headshotAchievement[j].AchievementName) == false)
+                if (UdahUnlock.Contains("#" + headshotAchievement[j].AchievementName + "#") == false)
                 {
                     UdahUnlock += headshotAchievement[j].AchievementName + "#";
                     PlayerPrefs.SetString("AchievementRecord", UdahUnlock);
@@ -122,7 +122,7 @@ public class AchievementController : MonoBehaviour {
             for (int j = 0; j < distrikAchievement[i].achievementDetails.Length; j++)
             {
                 if (DistrikZombieKilled[i] >= distrikAchievement[i].achievementDetails[j].AchievementRequirement)
-                    if (UdahUnlock.Contains(distrikAchievement[i].achievementDetails[j].AchievementName) == false)
+                    if (UdahUnlock.Contains("#" + distrikAchievement[i].achievementDetails[j].AchievementName + "#") == false)
                     {
                         UdahUnlock += distrikAchievement[i].achievementDetails[j].AchievementName + "#";
                         PlayerPrefs.SetString("AchievementRecord", UdahUnlock);
