@@ -48,18 +48,24 @@ public class AchievementAndDemoTests : GameTest
 	}
 
 	[Fact]
-	public void Demo2LoadsDemo3WhenNoZombieIsLeftAndAsksForAds()
+	public void Demo2LoadsDemo3AndAsksForOneAdWhenNoZombieIsLeft()
 	{
 		Load("Demo 2");
-		int asked = SA_Singleton<UM_AdManager>.instance.InterstitialCount;
-		Assert.True(asked > 0);
 		Do("call Head Damage 1", "frames 3");
 		Assert.Equal("Demo 2", Application.loadedLevelName);
+		Assert.Equal(0, SA_Singleton<UM_AdManager>.instance.InterstitialCount);
 		Do("call Head Damage 1", "frames 2");
 		Assert.Equal("Demo 3", Application.loadedLevelName);
-		Assert.True(SA_Singleton<UM_AdManager>.instance.InterstitialCount > asked);
+		Assert.Equal(1, SA_Singleton<UM_AdManager>.instance.InterstitialCount);
 		Assert.Contains("[ads] interstitial requested", Screen.ToString());
 		Assert.DoesNotContain("has no receiver", Log.ToString());
+
+		Engine.Reset();
+		Load("Demo 2");
+		UnityEngine.Object.Destroy(Find("AdmobFullScreenObject"));
+		Do("call Head Damage 1", "frames 3", "call Head Damage 1", "frames 2");
+		Assert.Equal("Demo 3", Application.loadedLevelName);
+		Assert.DoesNotContain("Exception", Log.ToString());
 	}
 
 	[Fact]

@@ -17,13 +17,15 @@ public class NextLevel2 : MonoBehaviour
     public virtual void Update()
     {
         print(GameObject.FindGameObjectsWithTag("Enemy").Length);
-        // Zero tagged enemies loads "Demo 3".
+        // Zero tagged enemies loads "Demo 3" and, where the scene holds the ad object, asks it for
+        // an ad.
         if (GameObject.FindGameObjectsWithTag("Enemy").Length == 0)
+        {
             Application.LoadLevel("Demo 3");
-        var admobFullObject = GameObject.Find("AdmobFullScreenObject");
-        // Runs every frame, so ShowAdmob is sent each Update; Find returning null when the object
-        // is absent makes this throw.
-        admobFullObject.SendMessage("ShowAdmob");
+            var admobFullObject = GameObject.Find("AdmobFullScreenObject");
+            if (admobFullObject != null)
+                admobFullObject.SendMessage("ShowAdmob");
+        }
     }
 
     public virtual void Main()
