@@ -134,7 +134,7 @@ public class InGameLevelManager : MonoBehaviour
         StartCoroutine(StartingWeapon.startingWeapon(selectedWeapon, selectedWeaponAmmo, selectedWeaponAmmoAmount));
         // selectedMissionID must be a valid index into GameSpawner. With no SpawnerDetail entries,
         // nothing spawns and waktu.time keeps its previous value.
-        for (int i = 0; i < GameSpawner[(int)selectedMissionID].SpawnerDetail.Length; i++)
+        for (int i = 0; i < GameSpawner[selectedMissionID].SpawnerDetail.Length; i++)
         {
             Instantiate(GameSpawner[selectedMissionID].SpawnerDetail[i].EnemyToSpawn,GameSpawner[selectedMissionID].SpawnerDetail[i].SpawnLocation.position,Quaternion.identity);
             waktu.time = GameSpawner[selectedMissionID].MissionTime;
@@ -182,7 +182,7 @@ public class InGameLevelManager : MonoBehaviour
                 // setting its key to 1. Replaying a completed mission changes neither.
                 selectedMissionStatus = 2;
                 PlayerPrefs.SetInt(selectedMissionString, selectedMissionStatus);
-                PlayerPrefs.SetInt(GameSpawner[(int)selectedMissionID].NextMissionName, 1);
+                PlayerPrefs.SetInt(GameSpawner[selectedMissionID].NextMissionName, 1);
              
             }
             UpdateWinPanel();
@@ -249,8 +249,6 @@ public class InGameLevelManager : MonoBehaviour
         Debug.LogWarning("++++++++++++++ end +++++++++++++++++++");
         // The scene must hold an object named "AdManager" with a MyAdsManager component, or the ad
         // call below throws.
-        var adManagerGO = GameObject.Find("AdManager");
-        var adManager = (MyAdsManager)(adManagerGO.GetComponent(typeof(MyAdsManager)));
-        adManager.ShowAdmob();
+        GameObject.Find("AdManager").GetComponent<MyAdsManager>().ShowAdmob();
     }
 }

@@ -112,9 +112,7 @@ public class LevelManager : MonoBehaviour
         ChangeWeapon(SelectedWeapon,SelectedAmmo);
 
         //Initialize admob
-        GameObject go = GameObject.Find("AdsManager") as GameObject;
-        MyAdsManager ads = go.GetComponent(typeof(MyAdsManager)) as MyAdsManager;
-        ads.InitAdmob();
+        GameObject.Find("AdsManager").GetComponent<MyAdsManager>().InitAdmob();
        
     }
 

@@ -19,7 +19,7 @@ public class startWeapon : MonoBehaviour
 			string weaponname = "L11A3";
 			for (int i = 0; i < m_Inventory.m_ItemCapInstances.Count; i++)
 			{
-				if (((Object)m_Inventory.m_ItemCapInstances[i].Type).name == weaponname)
+				if (m_Inventory.m_ItemCapInstances[i].Type.name == weaponname)
 				{
 					m_Inventory.TryGiveItem(m_Inventory.m_ItemCapInstances[i].Type, 0);
 				}
@@ -38,11 +38,11 @@ public class startWeapon : MonoBehaviour
 		int i = 0;
 		while (i < m_Inventory.m_ItemCapInstances.Count)
 		{
-			if (((Object)m_Inventory.m_ItemCapInstances[i].Type).name == weaponName)
+			if (m_Inventory.m_ItemCapInstances[i].Type.name == weaponName)
 			{
 				m_Inventory.TryGiveItem(m_Inventory.m_ItemCapInstances[i].Type, 0);
 			}
-			if (((Object)m_Inventory.m_ItemCapInstances[i].Type).name == ammoName)
+			if (m_Inventory.m_ItemCapInstances[i].Type.name == ammoName)
 			{
 				m_Inventory.TryGiveUnits(m_Inventory.m_ItemCapInstances[i].Type as vp_UnitType, ammoAmount);
 			}
