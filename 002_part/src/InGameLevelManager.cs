@@ -76,7 +76,7 @@ public class InGameLevelManager : MonoBehaviour
     /// time and the time bonus.
     /// </summary>
     Waktu waktu;
-    vp_FPPlayerDamageHandler m_playerDemage;
+    vp_FPPlayerDamageHandler m_playerDamage;
     int PlayerHealthItemAdd;
 
     bool isNewMission;
@@ -191,7 +191,7 @@ public class InGameLevelManager : MonoBehaviour
 
     void PlayerHealthItemHandler()
     {
-        m_playerDemage = Player.GetComponent<vp_FPPlayerDamageHandler>();
+        m_playerDamage = Player.GetComponent<vp_FPPlayerDamageHandler>();
         PlayerHealthItemAdd = PlayerPrefs.GetInt("PlayerHealthItemAdd");
         if(PlayerHealthItemAdd == 1)
         {
@@ -229,9 +229,9 @@ public class InGameLevelManager : MonoBehaviour
         
         // The first value is whole minutes and the second the remaining seconds. For example, 125
         // elapsed seconds gives "02:05".
-        int secondsss = Mathf.RoundToInt(StartTime - waktu.time) / 60;
-        int minutess = Mathf.RoundToInt(StartTime - waktu.time) % 60;
-        WinPanel.PlayerTimeLbl.text = string.Format("{0:00}:{1:00}", secondsss , minutess);
+        int minutes = Mathf.RoundToInt(StartTime - waktu.time) / 60;
+        int seconds = Mathf.RoundToInt(StartTime - waktu.time) % 60;
+        WinPanel.PlayerTimeLbl.text = string.Format("{0:00}:{1:00}", minutes , seconds);
         WinPanel.RewardLbl.text = "Mission Reward  : " + MissionReward;
         var headshotbonus = HeadShotHandler.MissionHeadShotCount * 20;
         WinPanel.HeadshotBonusLbl.text = "Headshot Bonus : " + headshotbonus;

@@ -34,7 +34,7 @@ public class ItemsController : MonoBehaviour
     private bool IsUsingArmor = false;
 
     private vp_FPController Control;
-    private vp_FPPlayerDamageHandler DegameHandler;
+    private vp_FPPlayerDamageHandler DamageHandler;
     private GameObject[] Zombies;
     private Enemy[] ZombieEnemy;
     protected vp_FPCamera m_camera = null; 
@@ -46,7 +46,7 @@ public class ItemsController : MonoBehaviour
 	void Awake()
 	{
         Control = Player.GetComponent<vp_FPController>();
-        DegameHandler = Player.GetComponent<vp_FPPlayerDamageHandler>();
+        DamageHandler = Player.GetComponent<vp_FPPlayerDamageHandler>();
         // Counts default to 0 when the key was never written, which disables that item's toggle in
         // equipItemStart.
         ShoeAmount = PlayerPrefs.GetInt("Shoeses");
@@ -94,8 +94,8 @@ public class ItemsController : MonoBehaviour
             PlayerPrefs.SetInt("Healths", HealthAmount);
             // Adds half a point to max health and refills to the new max, so the bonus applies
             // only to this mission's player.
-            DegameHandler.MaxHealth = DegameHandler.MaxHealth + .5f;
-            DegameHandler.CurrentHealth = DegameHandler.MaxHealth;
+            DamageHandler.MaxHealth = DamageHandler.MaxHealth + .5f;
+            DamageHandler.CurrentHealth = DamageHandler.MaxHealth;
         }
 
         if (IsUsingRadar)

@@ -264,7 +264,7 @@ public class MyGameBillingManager : MonoBehaviour {
 
 	public static void ShowPriceBillingProduct(){
 		
-		string balrog_2014 = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(MyGameBillingManager.AS50_Weapon).price;
+		string as50_weapon = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(MyGameBillingManager.AS50_Weapon).price;
 		string bundle1_item = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(MyGameBillingManager.Bundle_Items).price;
 		string bundle2_item = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(MyGameBillingManager.Items_Bundles2).price;
 		string l11a3_weapon = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(MyGameBillingManager.L11A3_Weapon).price;

@@ -698,26 +698,26 @@ public class ShopSystem : MonoBehaviour {
 	
 	public static void ShowPriceBillingProduct(){
 		
-		string M24ePrice = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(AS50_Weapon).price;
-		string MSR_lW_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(Bundle_Items).price;
-		string AmphibiousRifle_Price1 = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(Items_Bundles2).price;
-		string BallisticShield_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(L11A3_Weapon).price;
-		string XM8_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(M110_Weapon).price;
-		string AGL_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(M200_Weapon).price;
-		string G11_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(MSR_Weapon).price;
-		string AKSU_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(SV98_Weapon).price;
-		string GrenadeLauncher_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(SVD_Weapon).price;
+		string AS50_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(AS50_Weapon).price;
+		string Bundle_Items_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(Bundle_Items).price;
+		string Items_Bundles2_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(Items_Bundles2).price;
+		string L11A3_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(L11A3_Weapon).price;
+		string M110_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(M110_Weapon).price;
+		string M200_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(M200_Weapon).price;
+		string MSR_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(MSR_Weapon).price;
+		string SV98_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(SV98_Weapon).price;
+		string SVD_Price = SA_Singleton<AndroidInAppPurchaseManager>.instance.inventory.GetProductDetails(SVD_Weapon).price;
 		
 		//SHOP
-		PlayerPrefs.SetString("AS50_Prefs" , M24ePrice);
-		PlayerPrefs.SetString("Bundle_Items_Prefs" , MSR_lW_Price);
-		PlayerPrefs.SetString("Items_Bundles2_Prefs" , AmphibiousRifle_Price1);
-		PlayerPrefs.SetString("L11A3_Prefs" , BallisticShield_Price);
-		PlayerPrefs.SetString("M110_Prefs" , XM8_Price);
-		PlayerPrefs.SetString("M200_Prefs" , AGL_Price);
-		PlayerPrefs.SetString("MSR_Prefs" , G11_Price);
-		PlayerPrefs.SetString("SV98_Prefs" , AKSU_Price);
-		PlayerPrefs.SetString("SVD_Prefs" , GrenadeLauncher_Price);
+		PlayerPrefs.SetString("AS50_Prefs" , AS50_Price);
+		PlayerPrefs.SetString("Bundle_Items_Prefs" , Bundle_Items_Price);
+		PlayerPrefs.SetString("Items_Bundles2_Prefs" , Items_Bundles2_Price);
+		PlayerPrefs.SetString("L11A3_Prefs" , L11A3_Price);
+		PlayerPrefs.SetString("M110_Prefs" , M110_Price);
+		PlayerPrefs.SetString("M200_Prefs" , M200_Price);
+		PlayerPrefs.SetString("MSR_Prefs" , MSR_Price);
+		PlayerPrefs.SetString("SV98_Prefs" , SV98_Price);
+		PlayerPrefs.SetString("SVD_Prefs" , SVD_Price);
 		
 		
 		
@@ -726,15 +726,15 @@ public class ShopSystem : MonoBehaviour {
 	
 	public void GetPriceBilling(){
 		
-		string M24ePrice = PlayerPrefs.GetString("AS50_Prefs");
-		string MSR_lW_Price = PlayerPrefs.GetString("Bundle_Items_Prefs");
-		string AmphibiousRifle_Price1 = PlayerPrefs.GetString("Items_Bundles2_Prefs");
-		string BallisticShield_Price = PlayerPrefs.GetString("L11A3_Prefs");
-		string XM8_Price = PlayerPrefs.GetString("M110_Prefs");
-		string AGL_Price = PlayerPrefs.GetString("M200_Prefs");
-		string G11_Price = PlayerPrefs.GetString("MSR_Prefs");
-		string AKSU_Price = PlayerPrefs.GetString("SV98_Prefs");
-		string GrenadeLauncher_Price = PlayerPrefs.GetString("SVD_Prefs");
+		string AS50_Price = PlayerPrefs.GetString("AS50_Prefs");
+		string Bundle_Items_Price = PlayerPrefs.GetString("Bundle_Items_Prefs");
+		string Items_Bundles2_Price = PlayerPrefs.GetString("Items_Bundles2_Prefs");
+		string L11A3_Price = PlayerPrefs.GetString("L11A3_Prefs");
+		string M110_Price = PlayerPrefs.GetString("M110_Prefs");
+		string M200_Price = PlayerPrefs.GetString("M200_Prefs");
+		string MSR_Price = PlayerPrefs.GetString("MSR_Prefs");
+		string SV98_Price = PlayerPrefs.GetString("SV98_Prefs");
+		string SVD_Price = PlayerPrefs.GetString("SVD_Prefs");
 		
 		for(int i=0;i<shopItem.Length;i++){
 			
@@ -742,47 +742,47 @@ public class ShopSystem : MonoBehaviour {
 			{
 				if(i==3)
 				{
-					shopItem[i].itemCashPrice = M24ePrice;
+					shopItem[i].itemCashPrice = AS50_Price;
 				}
 				
 				if(i==4)
 				{
-					shopItem[i].itemCashPrice = BallisticShield_Price;
+					shopItem[i].itemCashPrice = L11A3_Price;
 				}
 				
 				if(i==5)
 				{
-					shopItem[i].itemCashPrice = XM8_Price;
+					shopItem[i].itemCashPrice = M110_Price;
 				}
 				
 				if(i==6)
 				{
-					shopItem[i].itemCashPrice = AGL_Price;
+					shopItem[i].itemCashPrice = M200_Price;
 				}
 				
 				if(i==7)
 				{
-					shopItem[i].itemCashPrice = G11_Price;
+					shopItem[i].itemCashPrice = MSR_Price;
 				}
 				
 				if(i==8)
 				{
-					shopItem[i].itemCashPrice = AKSU_Price;
+					shopItem[i].itemCashPrice = SV98_Price;
 				}
 				
 				if(i==9)
 				{
-					shopItem[i].itemCashPrice = GrenadeLauncher_Price;
+					shopItem[i].itemCashPrice = SVD_Price;
 				}
 		
 				if(i==16)
 				{
-					shopItem[i].itemCashPrice = MSR_lW_Price;
+					shopItem[i].itemCashPrice = Bundle_Items_Price;
 				}
 				
 				if(i==17)
 				{
-					shopItem[i].itemCashPrice = AmphibiousRifle_Price1;
+					shopItem[i].itemCashPrice = Items_Bundles2_Price;
 				}
 				
 				Debug.Log("ShopItemnya adalah +++++++++++++++ " + i + shopItem[i] + shopItem[i].ItemName);
