@@ -6,10 +6,6 @@ public class NextLevel2 : MonoBehaviour
 {
     public int level;
 
-    public NextLevel2()
-    {
-    }
-
     public virtual void Start()
     {
     }
